@@ -1,0 +1,84 @@
+using CefSharp;
+using CefSharp.DevTools.Debugger;
+using CefSharp.WinForms;
+using System.CodeDom;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Security.Cryptography.Pkcs;
+using System.Windows.Forms;
+using static System.Net.Mime.MediaTypeNames;
+
+
+namespace FENVETOR._0 {
+    class CefBrowser {
+        public ChromiumWebBrowser browser1 { get; set; }
+        CefSharp.WinForms.CefSettings cefSettings;
+        List<ChromiumWebBrowser> browserTabs = new List<ChromiumWebBrowser>();
+
+        private Debug debug;
+        public CefBrowser(ChromiumWebBrowser browser, Debug debug) {
+            this.debug = debug;
+            this.browser1 = browser;
+            browser1.MenuHandler = new CustomMenuHandler();
+            browser1.Dock = DockStyle.Fill;
+
+            BrowserLifeSpanHandler browserLifeSpanHandler = new BrowserLifeSpanHandler();
+            browserLifeSpanHandler.parentBrowser = browser1;
+            browserLifeSpanHandler.setDebug(debug);
+            browser1.LifeSpanHandler = browserLifeSpanHandler;
+        }
+
+
+        public void closeBrowser() {
+
+        }
+
+
+        public void loadPage(string url) {
+            browser1.Load(url);
+        }
+
+
+
+        void chromium_NavStateChanged(object sender, CefSharp.LoadingStateChangedEventArgs e) {
+            e.Browser.GoForward();
+            e.Browser.GoBack();
+        }
+
+    }
+
+    public class BrowserLifeSpanHandler : CefSharp.ILifeSpanHandler {
+        public ChromiumWebBrowser parentBrowser { get; set; }
+        private Debug debug;
+
+        public void setDebug(Debug debug) {
+            this.debug = debug;
+        }
+
+        public bool OnBeforePopup(IWebBrowser browserControl, IBrowser browser, IFrame frame, string targetUrl, string targetFrameName, WindowOpenDisposition targetDisposition, bool userGesture, IPopupFeatures popupFeatures, IWindowInfo windowInfo, IBrowserSettings browserSettings, ref bool noJavascriptAccess, out IWebBrowser newBrowser) {
+            if (debug != null) debug.addMessage("Popup detected. Target url : " + targetUrl, "DEBUG");
+
+            newBrowser = null;
+
+            parentBrowser.Load(targetUrl);
+
+            return true;
+
+        }
+
+
+        public void OnAfterCreated(IWebBrowser browserControl, IBrowser browser) {
+            
+        }
+
+
+        public bool DoClose(IWebBrowser browserControl, IBrowser browser) {
+            return false;
+        }
+
+
+        public void OnBeforeClose(IWebBrowser browserControl, IBrowser browser) {
+         
+        }
+    }
+}
