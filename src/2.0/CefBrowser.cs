@@ -1,5 +1,4 @@
 using CefSharp;
-using CefSharp.DevTools.Debugger;
 using CefSharp.WinForms;
 using System.CodeDom;
 using System.Collections.Generic;

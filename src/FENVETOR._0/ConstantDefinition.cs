@@ -23,7 +23,7 @@ namespace FENVETOR._0 {
         }
 
         public string getRestBasicURL() {
-            return REST_BASIC_URL;
+            return System.Environment.GetEnvironmentVariable("FENVETOR_REST_BASIC_URL") ?? REST_BASIC_URL;
         }
 
 

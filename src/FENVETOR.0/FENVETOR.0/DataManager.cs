@@ -2,15 +2,11 @@ using System;
 using System.Text;
 
 using System.Linq;
-using FENVETOR._0.De.Mitatia.Bdm.Jsutils;
 using System.Windows.Forms;
 using System.Data;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using FENVETOR._0.De.Mitatia.JsUtils;
 
-using Gnostice.Documents.Controls.WinForms.PDF;
-using Gnostice.Documents.Controls.WinForms.PDF.Principal;
 
 namespace FENVETOR._0
 {
@@ -443,7 +439,7 @@ namespace FENVETOR._0
             foreach(string mode in modes)
             {
                 string[] firstMode = mode.Split('.');
-                if(!known_modi.Contains(firstMode[0]))
+                if(!known_modi.Split(':').Contains(firstMode[0]))
                 {
                     ret = false;
                     break;
