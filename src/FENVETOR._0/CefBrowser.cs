@@ -1,11 +1,7 @@
 using CefSharp;
 using CefSharp.WinForms;
-using System.CodeDom;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Security.Cryptography.Pkcs;
 using System.Windows.Forms;
-using static System.Net.Mime.MediaTypeNames;
 
 
 namespace FENVETOR._0 {

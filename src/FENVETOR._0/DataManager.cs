@@ -1,11 +1,5 @@
 using System;
-using System.Text;
-
 using System.Linq;
-using System.Windows.Forms;
-using System.Data;
-using System.Xml.Serialization;
-using Newtonsoft.Json;
 
 
 namespace FENVETOR._0
