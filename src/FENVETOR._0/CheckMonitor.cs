@@ -28,7 +28,7 @@ namespace FENVETOR._0 {
             public Rect Monitor;
             public Rect WorkArea;
             public uint Flags;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = CCHDEVICENAME)]
             public string DeviceName;
 
             public void Init() {

@@ -28,45 +28,45 @@ namespace FENVETOR._0 {
 
 
         public string getProvisioningURI() {
-            return "/device/provisioning_j20240418.php";
+            return REST_DEVICE_URI + REST_DEVICE_PROVISIONING_URI;
         }
 
 
         public string getKeepAliveURI() {
-            return "/device/keepalive.php";
+            return REST_DEVICE_URI + REST_DEVICE_KEEPALIVE_URI;
         }
 
 
         public string getScheduleURI() {
-            return "/device/schedule.php";
+            return REST_DEVICE_URI + REST_DEVICE_SCHEDULE_URI;
         }
 
         public string getKioskURI() {
-            return "/device/kiosk.php";
+            return REST_DEVICE_URI + REST_DEVICE_KIOSK_URI;
         }
 
         public string getAppURI() {
-            return "/device/app.php";
+            return REST_DEVICE_URI + REST_DEVICE_APP_URI;
         }
 
         public string getVoucherCheckURI() {
-            return "/voucher/success.php";
+            return REST_VOUCHER_URI + REST_VOUCHER_CHECK_URI;
         }
 
         public string getVoucherCodeURI() {
-            return "/voucher/vouchercode.php";
+            return REST_VOUCHER_URI + REST_VOUCHER_VOUCHERCODE_URI;
         }
 
         public string getVoucherCountURI() {
-            return "/voucher/sessionupdate.php";
+            return REST_VOUCHER_URI + REST_VOUCHER_COUNT_URI;
         }
 
         public string getVoucherIncreaseURI() {
-            return "/voucher/increasesitzungsdauer.php";
+            return REST_VOUCHER_URI + REST_VOUCHER_INCREASE_URI;
         }
 
         public string getLoggingUpdateURI() {
-            return "/logging/update.php";
+            return REST_LOGGING_URI + REST_LOGGING_UPDATE_URI;
         }
 
 

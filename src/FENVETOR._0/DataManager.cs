@@ -376,15 +376,15 @@ namespace FENVETOR._0
         }
         public bool getMenueItemKatalogRecherche()
         {
-            return getMode().Contains("OPAC") ? true : false;
+            return getMode().Contains("OPAC");
         }
         public bool getMenueItemKiosk()
         {
-            return getMode().Contains("KIOSK") ? true : false;
+            return getMode().Contains("KIOSK");
         }
         public bool getMenueItemAnwendungen()
         {
-            return getMode().Contains("APP") ? true : false;
+            return getMode().Contains("APP");
         }
         public bool getMenueItemSprache()
         {

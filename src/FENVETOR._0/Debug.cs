@@ -54,7 +54,6 @@ namespace FENVETOR._0
                 {
                     if (debug_level.Equals("INFO"))
                     {
-                        LoggingDto loggingDto = new LoggingDto();
                         restCommunication.setLoggingDto(constant.getLoggingUpdateURI(), msg, mac, tag, remoteDebugLevel);
                        
                     }
@@ -62,7 +61,6 @@ namespace FENVETOR._0
                 }
                 if (remoteDebugLevel.Equals("DEBUG"))
                 {
-                    LoggingDto loggingDto = new LoggingDto();
                     restCommunication.setLoggingDto(constant.getLoggingUpdateURI(), msg, mac, tag, remoteDebugLevel);
                 }
             }

@@ -26,7 +26,7 @@ namespace FENVETOR._0
             foreach (var value in keys)
             {
                 // Übersetzung wird dynamisch den unter languageCode angegebenen Werten entnommen.
-               this.value = value.Element(languageCode).Value; ;
+               this.value = value.Element(languageCode).Value;
             }
             return value;
 
