@@ -14,7 +14,7 @@ using Xunit;
 
 namespace FENVETOR._0
 {
-    // Jede Aufgabe (J1..J10 in ../shared/jobs.md) durch den Controller, wie Program.Main ihn startet,
+    // Jede Aufgabe durch den Controller, wie Program.Main ihn startet,
     // gegen den Backend-Stand-in auf einem freien Port von 127.0.0.1.
     public class JobTests : IDisposable
     {
@@ -80,7 +80,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J1_Start_provisioniert_das_Geraet()
+        public void Start_provisioniert_das_Geraet()
         {
             startBackend(d => { });
             Form form = startProgram().getKioskForm();
@@ -88,7 +88,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J1_Unbekannter_Modus_und_fehlendes_Backend_geben_LOCK()
+        public void Unbekannter_Modus_und_fehlendes_Backend_geben_LOCK()
         {
             startBackend(d => d["device"]["mode"] = "FOO");
             Assert.EndsWith("- LOCK - ONLINE", startProgram().getKioskForm().Text);
@@ -99,7 +99,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J2_Katalogrecherche_zeigt_den_Katalog_des_Geraets()
+        public void Katalogrecherche_zeigt_den_Katalog_des_Geraets()
         {
             startBackend(d => { });
             Form form = startProgram().getKioskForm();
@@ -110,7 +110,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J3_Kiosk_Links_ohne_Namen_geben_keinen_Button()
+        public void Kiosk_Links_ohne_Namen_geben_keinen_Button()
         {
             startBackend(d => d["kiosk"]["name1"] = "");
             Form form = startProgram().getKioskForm();
@@ -120,7 +120,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J4_Anwendungen_starten_und_Fehler_werden_protokolliert()
+        public void Anwendungen_starten_und_Fehler_werden_protokolliert()
         {
             string app = Path.Combine(tempDir, "app.sh");
             File.WriteAllText(app, "#!/bin/sh\ntouch \"$0.gestartet\"\n");
@@ -136,7 +136,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J5_Popups_laden_im_selben_Browser_und_es_gibt_kein_Kontextmenue()
+        public void Popups_laden_im_selben_Browser_und_es_gibt_kein_Kontextmenue()
         {
             CefBrowser cefBrowser = new CefBrowser(new ChromiumWebBrowser("https://opac.example"), new Debug());
             cefBrowser.browser1.OpenPopup("https://popup.example");
@@ -147,7 +147,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J6_Debug_zeigt_alle_Meldungen_und_sendet_nach_Level()
+        public void Debug_zeigt_alle_Meldungen_und_sendet_nach_Level()
         {
             startBackend(d => { });
             Form form = startProgram().getKioskForm();
@@ -160,7 +160,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J6_Level_DEBUG_sendet_alles_ein_leeres_nichts()
+        public void Level_DEBUG_sendet_alles_ein_leeres_nichts()
         {
             startBackend(d => d["device"]["remote_debug_level"] = "DEBUG");
             startProgram();
@@ -172,7 +172,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J7_Beenden_Button_nach_modeend_beendet_das_Programm()
+        public void Beenden_Button_nach_modeend_beendet_das_Programm()
         {
             startBackend(d => d["device"]["modeend"] = "shutdown");
             Form form = startProgram().getKioskForm();
@@ -181,7 +181,7 @@ namespace FENVETOR._0
         }
 
         [Fact]
-        public void J8_Scripts_stehen_dekodiert_unter_temp_dir_und_werden_ersetzt()
+        public void Scripts_stehen_dekodiert_unter_temp_dir_und_werden_ersetzt()
         {
             startBackend(d => { });
             startProgram();
@@ -196,14 +196,14 @@ namespace FENVETOR._0
 
         // Der Testbefehl startet Xvfb mit +xinerama und zwei Bildschirmen
         [Fact]
-        public void J9_Monitore_werden_gezaehlt()
+        public void Monitore_werden_gezaehlt()
         {
             startBackend(d => { });
             Assert.Contains(startProgram().getDebug().getMessages(), m => m.Contains("Anzahl Monitore: 2"));
         }
 
         [Fact]
-        public void J10_Restzeit_aus_der_Token_Antwort()
+        public void Restzeit_aus_der_Token_Antwort()
         {
             AuthenticationDto dto = JsonConvert.DeserializeObject<AuthenticationDto>("{\"idvoucher\": 7, \"dauerlimit\": 3600000, \"sitzungsdauer\": 1500000}");
             Assert.Equal(2100000, dto.getRestzeitInMilliseconds());

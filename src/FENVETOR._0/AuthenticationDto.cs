@@ -22,7 +22,7 @@ namespace FENVETOR._0
         /// </summary>
         public string sub { get; set; }
 
-        //Ergänzung Nr. 8: Mögliche max. Altersangabe des Benutzers. Wenn Wert vorhanden, wird der Benutzer nicht mehr zur EIngabe aufgefordert
+        //Mögliche max. Altersangabe des Benutzers. Wenn Wert vorhanden, wird der Benutzer nicht mehr zur EIngabe aufgefordert
         public int? user_age { get; set; }
 
         /// <summary>
