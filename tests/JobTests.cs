@@ -139,11 +139,11 @@ namespace FENVETOR._0
         public void Popups_laden_im_selben_Browser_und_es_gibt_kein_Kontextmenue()
         {
             CefBrowser cefBrowser = new CefBrowser(new ChromiumWebBrowser("https://opac.example"), new Debug());
-            cefBrowser.browser1.OpenPopup("https://popup.example");
-            Assert.Equal("https://popup.example", cefBrowser.browser1.Address);
+            cefBrowser.browser.OpenPopup("https://popup.example");
+            Assert.Equal("https://popup.example", cefBrowser.browser.Address);
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(cefBrowser.browser1, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
-            Assert.Null(cefBrowser.browser1.ContextMenuStrip);
+                .Invoke(cefBrowser.browser, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            Assert.Null(cefBrowser.browser.ContextMenuStrip);
         }
 
         [Fact]

@@ -6,21 +6,21 @@ using System.Windows.Forms;
 
 namespace FENVETOR._0 {
     class CefBrowser {
-        public ChromiumWebBrowser browser1 { get; set; }
+        public ChromiumWebBrowser browser { get; set; }
         CefSharp.WinForms.CefSettings cefSettings;
         List<ChromiumWebBrowser> browserTabs = new List<ChromiumWebBrowser>();
 
         private Debug debug;
         public CefBrowser(ChromiumWebBrowser browser, Debug debug) {
             this.debug = debug;
-            this.browser1 = browser;
-            browser1.MenuHandler = new CustomMenuHandler();
-            browser1.Dock = DockStyle.Fill;
+            this.browser = browser;
+            browser.MenuHandler = new CustomMenuHandler();
+            browser.Dock = DockStyle.Fill;
 
             BrowserLifeSpanHandler browserLifeSpanHandler = new BrowserLifeSpanHandler();
-            browserLifeSpanHandler.parentBrowser = browser1;
+            browserLifeSpanHandler.parentBrowser = browser;
             browserLifeSpanHandler.setDebug(debug);
-            browser1.LifeSpanHandler = browserLifeSpanHandler;
+            browser.LifeSpanHandler = browserLifeSpanHandler;
         }
 
 
@@ -30,7 +30,7 @@ namespace FENVETOR._0 {
 
 
         public void loadPage(string url) {
-            browser1.Load(url);
+            browser.Load(url);
         }
 
 

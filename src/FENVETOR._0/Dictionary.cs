@@ -23,10 +23,10 @@ namespace FENVETOR._0
             var keys = doc.Elements("ClientLanguages").Elements("key")
                 .Where(k => k.Attribute("name").Value.Equals(key));
 
-            foreach (var value in keys)
+            foreach (var keyElement in keys)
             {
                 // Übersetzung wird dynamisch den unter languageCode angegebenen Werten entnommen.
-               this.value = value.Element(languageCode).Value;
+               this.value = keyElement.Element(languageCode).Value;
             }
             return value;
 

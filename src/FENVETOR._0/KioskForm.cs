@@ -19,7 +19,7 @@ namespace FENVETOR._0
             Text = dataManager.getTenantName() + " - " + dataManager.getLocationName() + " - " + dataManager.getCurrentMode() + " - " + dataManager.getCurrentState();
             Bounds = Screen.PrimaryScreen.Bounds;
             cefBrowser = new CefBrowser(new ChromiumWebBrowser(constant.getKatalogDefaultURI()), debug);
-            Controls.Add(cefBrowser.browser1);
+            Controls.Add(cefBrowser.browser);
             buttonLeiste.Dock = DockStyle.Top;
             buttonLeiste.AutoSize = true;
             Controls.Add(buttonLeiste);
